@@ -1,7 +1,6 @@
-// NOT Silverlight: a stand-in for Silverlight's System.IO.IsolatedStorage.IsolatedStorageSettings,
-// for the .NET build of the game's logic only; the Silverlight project does not list it. It has just
-// the members that the model calls and keeps the values in a file beside the running program, so
-// that a new process reads them back.
+// NOT Silverlight: a stand-in for its IsolatedStorageSettings, for the .NET build only, with just the
+// members that the model calls. It keeps the values in a file beside the running program, so that
+// a new process reads them back.
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 

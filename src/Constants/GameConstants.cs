@@ -1,13 +1,9 @@
 namespace Sudoku_Silverlight.Constants
 {
-    /// <summary>
-    /// The values that the model and the view-model share.
-    /// </summary>
     public static class GameConstants
     {
         /// <summary>
-        /// The grid is GridSize cells wide and high. Cell i of the game sits at column
-        /// i % GridSize and row i / GridSize.
+        /// Cell i of the game sits at column i % GridSize and row i / GridSize.
         /// </summary>
         public const int GridSize = 9;
 

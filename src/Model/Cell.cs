@@ -24,9 +24,6 @@ namespace Sudoku_Silverlight.Model
             set;
         }
 
-        /// <summary>
-        /// The digit that the user entered, 1 to 9, or 0.
-        /// </summary>
         public int UserValue
         {
             get;

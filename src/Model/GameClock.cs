@@ -10,8 +10,6 @@ namespace Sudoku_Silverlight.Model
     {
         private const int TickPeriod = 1000;
 
-        private readonly object _lock = new object();
-
         private readonly Timer _timer;
 
         private bool _running;
@@ -32,7 +30,7 @@ namespace Sudoku_Silverlight.Model
         {
             get
             {
-                lock (_lock)
+                lock (_timer)
                     return _elapsed;
             }
         }
@@ -54,7 +52,7 @@ namespace Sudoku_Silverlight.Model
         /// </summary>
         public void Start()
         {
-            lock (_lock)
+            lock (_timer)
             {
                 _running = true;
                 _timer.Change(TickPeriod, TickPeriod);
@@ -63,19 +61,16 @@ namespace Sudoku_Silverlight.Model
 
         public void Stop()
         {
-            lock (_lock)
+            lock (_timer)
             {
                 _running = false;
                 _timer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 
-        /// <summary>
-        /// Stops the clock and sets its time to elapsed.
-        /// </summary>
         public void Reset(TimeSpan elapsed)
         {
-            lock (_lock)
+            lock (_timer)
             {
                 Stop();
                 _elapsed = elapsed;
@@ -84,7 +79,7 @@ namespace Sudoku_Silverlight.Model
 
         private void OnTimer(object state)
         {
-            lock (_lock)
+            lock (_timer)
             {
                 // A tick that was already under way when the clock stopped counts nothing.
                 if (!_running)

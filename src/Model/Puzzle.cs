@@ -12,24 +12,15 @@ namespace Sudoku_Silverlight.Model
     /// </summary>
     public class Puzzle
     {
-        #region Members
-
-        // Each cell is saved as its solution, state and user digit (one digit each) and its notes
-        // (four digits).
+        // A saved cell is its solution, state and user digit, one digit each, and four of notes.
         private const string SavedCellFormat = "{0}{1}{2}{3:0000}";
-
-        private const int SavedCellLength = 7;
 
         private bool _showNotes;
 
         private bool _showSolution;
 
-        #endregion
-
-        #region Ctors
-
         /// <summary>
-        /// givens holds the digits of the given cells and 0 for the others.
+        /// givens holds the given cells' digits and 0 for the others.
         /// </summary>
         public Puzzle(int[] solution, int[] givens)
         {
@@ -53,21 +44,17 @@ namespace Sudoku_Silverlight.Model
             Cells = new List<Cell>();
             for (int i = 0; i < GameConstants.CellCount; i++)
             {
-                string saved = savedGame.Substring(i * SavedCellLength, SavedCellLength);
+                string saved = savedGame.Substring(i * 7, 7);
                 Cells.Add(new Cell
                 {
-                    Solution = int.Parse(saved.Substring(0, 1)),
-                    State = (CellStateEnum)int.Parse(saved.Substring(1, 1)),
-                    UserValue = int.Parse(saved.Substring(2, 1)),
+                    Solution = saved[0] - '0',
+                    State = (CellStateEnum)(saved[1] - '0'),
+                    UserValue = saved[2] - '0',
                     Notes = int.Parse(saved.Substring(3))
                 });
             }
             UpdateText();
         }
-
-        #endregion
-
-        #region Properties
 
         public List<Cell> Cells
         {
@@ -76,7 +63,7 @@ namespace Sudoku_Silverlight.Model
         }
 
         /// <summary>
-        /// While set, every blank cell shows the digits that it can still take.
+        /// While set, every blank cell shows the digits that it can take.
         /// </summary>
         public bool ShowNotes
         {
@@ -88,9 +75,6 @@ namespace Sudoku_Silverlight.Model
             }
         }
 
-        /// <summary>
-        /// While set, every cell shows its solution.
-        /// </summary>
         public bool ShowSolution
         {
             get { return _showSolution; }
@@ -101,9 +85,6 @@ namespace Sudoku_Silverlight.Model
             }
         }
 
-        /// <summary>
-        /// Every cell holds its solution: given, hinted or answered right.
-        /// </summary>
         public bool IsComplete
         {
             get
@@ -112,10 +93,6 @@ namespace Sudoku_Silverlight.Model
                     cell.State == CellStateEnum.Hint || cell.State == CellStateEnum.UserInputCorrect);
             }
         }
-
-        #endregion
-
-        #region Public Methods
 
         public void SetAnswer(int index, int value)
         {
@@ -140,7 +117,7 @@ namespace Sudoku_Silverlight.Model
         }
 
         /// <summary>
-        /// Turns note value on or off in a blank or notes cell; other cells keep what they hold.
+        /// Turns note value on or off in a blank or notes cell only.
         /// </summary>
         public void ToggleNote(int index, int value)
         {
@@ -152,9 +129,6 @@ namespace Sudoku_Silverlight.Model
             UpdateText();
         }
 
-        /// <summary>
-        /// Empties every cell that is not a given.
-        /// </summary>
         public void Reset()
         {
             foreach (Cell cell in Cells)
@@ -174,8 +148,7 @@ namespace Sudoku_Silverlight.Model
         }
 
         /// <summary>
-        /// The digits that the cell at index can take: bit n is set when no filled cell (grid
-        /// value not 0) of its row, column or 3x3 box holds n.
+        /// Bit n is set when no filled cell (not 0) of the row, column or 3x3 box of index holds n.
         /// </summary>
         internal static int Candidates(int[] grid, int index)
         {
@@ -193,10 +166,6 @@ namespace Sudoku_Silverlight.Model
             // Bits 1 to 9 only; an empty cell's 0 sets bit 0.
             return ~used & 0x3FE;
         }
-
-        #endregion
-
-        #region Private Methods
 
         private static void Empty(Cell cell)
         {
@@ -235,6 +204,5 @@ namespace Sudoku_Silverlight.Model
             }
         }
 
-        #endregion
     }
 }
