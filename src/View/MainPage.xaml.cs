@@ -349,7 +349,7 @@ namespace Sudoku_Silverlight.View
 
         #endregion
 
-        #region ViewModeler Event Handler
+        #region ViewModel Event Handler
 
         private void ViewModelEventHandler(Object sender, ViewModelEventArgs e)
         {
@@ -416,9 +416,9 @@ namespace Sudoku_Silverlight.View
                 // update runs later, so the caller must not rely on the control having changed on
                 // return.
                 if (Dispatcher.CheckAccess())
-                    UISetDifficultyLEvel(value);
+                    UISetDifficultyLevel(value);
                 else
-                    Dispatcher.BeginInvoke(new SetDifficultyLevelDelegate(UISetDifficultyLEvel), 
+                    Dispatcher.BeginInvoke(new SetDifficultyLevelDelegate(UISetDifficultyLevel), 
                         new object[] { value });
             }
         }
@@ -582,7 +582,7 @@ namespace Sudoku_Silverlight.View
             inPad.Show();
         }
 
-        private void UISetDifficultyLEvel(int index)
+        private void UISetDifficultyLevel(int index)
         {
             // Setting SelectedIndex raises SelectionChanged. A level pushed from the view-model is
             // therefore echoed back as a view event, just like a user choice.
