@@ -164,8 +164,7 @@ namespace Sudoku_Silverlight.View
         private void msgBox_Closed(object sender, EventArgs e)
         {
             // Pass along notification to control layer
-            RaiseEvent((MsgBoxCallerEnum)((MyMessageBox)sender).Source,
-                (Boolean?)((MyMessageBox)sender).DialogResult);
+            RaiseEvent(((MyMessageBox)sender).Source, ((MyMessageBox)sender).DialogResult);
         }
 
         private void NumberPadClosed(object sender, EventArgs e)
