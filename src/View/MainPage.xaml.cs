@@ -81,7 +81,7 @@ namespace Sudoku_Silverlight.View
 
         #region Private Functions
 
-        #region Objective-C Notation Event Handlers
+        #region Control Event Handlers
 
         private void MainPage_Loaded(object sender, RoutedEventArgs e)
         {
@@ -638,7 +638,7 @@ namespace Sudoku_Silverlight.View
             }
         }
 
-        #region Object Concretes
+        #region Helpers
 
         private void SetTextBlockContent(TextBlock target, String value)
         {

@@ -10,7 +10,7 @@ namespace Sudoku_Silverlight.View
 {
     public partial class MyMessageBox : ChildWindow
     {
-        #region DEFAULT_CONSTRUCTOR
+        #region CONSTRUCTOR
 
         /// <summary>
         /// Source records which action opened the dialog, so whoever handles the result can tell
